@@ -117,7 +117,7 @@ namespace UnityEngine
         static readonly System.Random generator = new System.Random();
 
         /// <summary>A number from min to max, both included.</summary>
-        public static float Range(float min, float max) => min + (max - min) * generator.Next(0x1000001) / 0x1000000f;
+        public static float Range(float min, float max) => min + (max - min) * generator.Next(16777217) / 16777216f;
 
         /// <summary>A whole number from min to max, max left out.</summary>
         public static int Range(int min, int max) => generator.Next(min, max);
