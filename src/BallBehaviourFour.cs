@@ -18,11 +18,7 @@ public class BallBehaviourFour : MonoBehaviour
     public float positionX;
     public float positionY;
 
-    /// <summary>
-    /// Starts at 0 unless set in the Inspector, so by default the first serve moves only
-    /// vertically.
-    /// </summary>
-    public float velX;
+    public float velX = startSpeed;
     public float velY = startSpeed;
 
     public float speedMultiplier = 1.1f;

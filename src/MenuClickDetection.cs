@@ -35,14 +35,14 @@ public class MenuClickDetection : MonoBehaviour
     {
         RaycastHit2D hit = Physics2D.GetRayIntersection(Camera.main.ScreenPointToRay(Input.mousePosition));
 
-        // Under the cursor the button shows originalColor; everywhere else it shows hoverColor.
+        // Under the cursor the button shows hoverColor; everywhere else it shows originalColor.
         if (hit.collider != null && hit.collider.gameObject == gameObject)
         {
-            GetComponent<SpriteRenderer>().color = originalColor;
+            GetComponent<SpriteRenderer>().color = hoverColor;
         }
         else
         {
-            GetComponent<SpriteRenderer>().color = hoverColor;
+            GetComponent<SpriteRenderer>().color = originalColor;
         }
     }
 }

@@ -112,6 +112,9 @@ public class JobTests
         Run("hold Escape 0.02");
         Assert.Equal("Menu", Scene);
         Assert.Equal(scene, PlayerPrefs.GetString("PreviousScene"));
+        Run("point 0 1");
+        Assert.Equal(Color.red, Colour("ResumeButton"));
+        Assert.Equal(Color.white, Colour("ExitButton"));
         Run("wait 0.05");
         Assert.InRange(Engine.Objects.Count(o => o.GetComponent<MenuBallClone>() != null), 2, 4);
         Run("click 0 1");
@@ -254,6 +257,8 @@ public class JobTests
     {
         Load("BallBehaviourFour");
         var ball = Find("Ball").GetComponent<BallBehaviourFour>();
+        Run("wait 0.02");
+        Assert.Equal(4f / 60, ball.positionX, 4);
         for (var goal = 1; goal <= 8; goal++)
         {
             (ball.positionX, ball.positionY) = (goal % 2 == 0 ? 9.9f : -9.9f, 0);
