@@ -40,13 +40,13 @@ public static class Program
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float a = 0, b = 0;
-        bool twoNumbers = words.Length == 3 && float.TryParse(words[1], out a) && float.TryParse(words[2], out b);
+        bool twoNumbers = words.Length == 3 && Number(words[1], out a) && Number(words[2], out b);
         switch (words.Length > 0 ? words[0] : "")
         {
-            case "wait" when words.Length == 2 && float.TryParse(words[1], out a):
+            case "wait" when words.Length == 2 && Number(words[1], out a):
                 Frames(a);
                 return true;
-            case "hold" when words.Length == 3 && Enum.TryParse(words[1], out KeyCode key) && Enum.IsDefined(key) && float.TryParse(words[2], out b):
+            case "hold" when words.Length == 3 && Enum.TryParse(words[1], out KeyCode key) && Enum.IsDefined(key) && Number(words[2], out b):
                 Engine.Keys.Add(key);
                 Frames(b);
                 Engine.Keys.Remove(key);
@@ -64,6 +64,8 @@ public static class Program
                 return false;
         }
     }
+
+    static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
     static void Frames(float seconds)
     {
