@@ -27,7 +27,7 @@ public class MenuClickDetection : MonoBehaviour
     void Start()
     {
         // Captured once so the hover state can return to the sprite's starting colour.
-        originalColor = GetComponent<SpriteRenderer>().material.color;
+        originalColor = GetComponent<SpriteRenderer>().color;
     }
 
     // Update is called once per frame

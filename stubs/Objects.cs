@@ -95,15 +95,9 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle) => rotation = rotation * Quaternion.AngleAxis(angle, axis);
     }
 
-    public class Material
-    {
-        public Color color = Color.white;
-    }
-
     public class SpriteRenderer : Component
     {
         public Color color = Color.white;
-        public Material material = new Material();
     }
 
     public class Rigidbody2D : Component { }

@@ -127,6 +127,17 @@ public class JobTests
     }
 
     [Fact]
+    public void Pause_menu_button_returns_to_its_own_tint_when_the_mouse_leaves()
+    {
+        Load("Menu");
+        Find("ExitButton").GetComponent<SpriteRenderer>().color = Color.grey;
+        Run("point 0 -1");
+        Assert.Equal(Color.red, Colour("ExitButton"));
+        Run("point 5 3");
+        Assert.Equal(Color.grey, Colour("ExitButton"));
+    }
+
+    [Fact]
     public void Single_player_paddle_stops_at_its_limits_and_the_robot_follows_the_ball()
     {
         Load("SinglePlayer");
