@@ -25,9 +25,8 @@ public class MainMenuBallClone : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The int Random.Range already returns 0 to Length-1, so every index is valid; Round has
-        // no effect here.
-        GetComponent<SpriteRenderer>().color = colors[(int)Mathf.Round(Random.Range(0, colors.Length))];
+        // The int Random.Range returns 0 to Length-1, so every index is valid.
+        GetComponent<SpriteRenderer>().color = colors[Random.Range(0, colors.Length)];
 
         // Each axis gets a random sign and a magnitude between minSpeed and maxSpeed.
         velX = Random.Range(0f, 1f) < 0.5 ? -Random.Range(minSpeed, maxSpeed) : Random.Range(minSpeed, maxSpeed);

@@ -109,7 +109,6 @@ namespace UnityEngine
 
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Round(float f) => (float)Math.Round(f);
     }
 
     public static class Random
